@@ -33,6 +33,8 @@ public class JobTests
     static string[] Ritual(params string[] arrows) =>
         new[] { "leave SummoningStone", "touch SummoningStone" }.Concat(arrows.Select(a => "press " + a)).Append("wait 0.1").ToArray();
 
+    static (string, float, float) Form(Player p) => (p.state, p.maxSpeed, p.jumpVelocity);
+
     static T Get<T>(string name) where T : Component => GameObject.Find(name).GetComponent<T>();
 
     [Fact]
@@ -111,7 +113,7 @@ public class JobTests
         Assert.Contains("rituale plays", log);
         log = Run(Fly);
         Assert.True(player.enabled && player.fly);
-        Assert.Equal(("fly", 80f, 60f), (player.state, player.maxSpeed, player.jumpVelocity));
+        Assert.Equal(("fly", 80f, 60f), Form(player));
         Assert.Same(player.transform, GameObject.Find("Main Camera").transform.parent);
         foreach (var line in new[] { "tema plays", "rituale stops", "ali shown", "proff plays" }) Assert.Contains(line, log);
     }
@@ -122,18 +124,18 @@ public class JobTests
         Engine.Load("scene2");
         var player = Get<Player>("Player");
         var log = Run(Shrink);
-        Assert.Equal(("shrink", 120f, 100f), (player.state, player.maxSpeed, player.jumpVelocity));
+        Assert.Equal(("shrink", 120f, 100f), Form(player));
         Assert.Contains("Player anim shrinkState", log);
         Assert.Contains("gambe sprite gambe mini state", log);
         Assert.Equal(18.41f, Get<BoxCollider2D>("Player").size.y);
         Run(Fly);
-        Assert.Equal(("fly", 120f, 100f), (player.state, player.maxSpeed, player.jumpVelocity));
+        Assert.Equal(("fly", 120f, 100f), Form(player));
         Engine.Load("scene2");
         player = Get<Player>("Player");
         Assert.Contains("Player anim mechState", Run(Mech));
-        Assert.Equal(("mech", 120f, 100f), (player.state, player.maxSpeed, player.jumpVelocity));
+        Assert.Equal(("mech", 120f, 100f), Form(player));
         Get<PartsHandler>("Player").Base();
-        Assert.Equal(("base", 80f, 80f), (player.state, player.maxSpeed, player.jumpVelocity));
+        Assert.Equal(("base", 80f, 80f), Form(player));
     }
 
     [Fact]
@@ -142,7 +144,7 @@ public class JobTests
         Engine.Load("scene2");
         var player = Get<Player>("Player");
         Assert.Contains("combo sbagliata", Run(Ritual("up", "up", "up", "up")));
-        Assert.Equal(("base", 80f, 80f), (player.state, player.maxSpeed, player.jumpVelocity));
+        Assert.Equal(("base", 80f, 80f), Form(player));
         Run(Mech);
         Assert.Contains("combo sbagliata", Run(Mech));
         Run(Shrink);

@@ -62,8 +62,9 @@ namespace UnityEngine
             foreach (var s in scripts.Where(s => s.enabled)) Call(s, "FixedUpdate");
             Physics();
             foreach (var s in scripts.Where(s => s.enabled)) Call(s, "Update");
-            var due = routines.FindAll(r => time >= r.wake - 1e-6);
-            routines.RemoveAll(r => time >= r.wake - 1e-6);
+            Predicate<(IEnumerator, double wake)> isDue = r => time >= r.wake - 1e-6;
+            var due = routines.FindAll(isDue);
+            routines.RemoveAll(isDue);
             foreach (var r in due) Run(r.routine);
             frame++;
             if (next != null) Load(next);
