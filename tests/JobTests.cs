@@ -56,6 +56,7 @@ public class JobTests
         Assert.True(player.transform.position.x > 50 && player.transform.localScale.x < 0);
         Assert.Contains("Player anim baseWalk", log);
         Assert.Contains("passi plays", log);
+        Assert.DoesNotContain("passi restarts", log);
         Assert.Contains("passi stops", Run("wait 0.1"));
         Run("hold left 0.1");
         Assert.True(player.transform.localScale.x > 0);

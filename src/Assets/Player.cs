@@ -174,7 +174,7 @@ public class Player : MonoBehaviour
         if (moveHorizontal != 0 && canJump)
         {
             anim.Play(state + "Walk");
-            passi.Play();
+            if (!passi.isPlaying) passi.Play();
         }
         else passi.Stop();
 

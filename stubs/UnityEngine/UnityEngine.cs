@@ -136,7 +136,15 @@ namespace UnityEngine
     public class AudioSource : Component
     {
         string shown = "stops";
-        public void Play() => Show(ref shown, "plays");
+        public bool isPlaying => shown == "plays";
+
+        // Starts the clip from its beginning, as Unity does, even when it was playing.
+        public void Play()
+        {
+            if (isPlaying) Console.WriteLine(gameObject.name + " restarts");
+            Show(ref shown, "plays");
+        }
+
         public void Stop() => Show(ref shown, "stops");
         public void Pause() => Show(ref shown, "pauses");
     }
