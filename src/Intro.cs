@@ -6,7 +6,7 @@ using UnityEngine.UI;
 
 public class Intro : MonoBehaviour
 {
-    private bool bob;
+    private bool waitStarted;
 
     // Start is called before the first frame update
     void Start()
@@ -18,14 +18,14 @@ public class Intro : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        if (bob == false)
+        if (waitStarted == false)
         {
             StartCoroutine(Wait());
         }
 
         else
         {
-            bob = true;
+            waitStarted = true;
         }
     }
    

@@ -4,7 +4,7 @@ using UnityEngine;
 
 public class exitTimer : MonoBehaviour
 {
-    private bool bob;
+    private bool waitStarted;
     void Start()
     {
      
@@ -14,9 +14,9 @@ public class exitTimer : MonoBehaviour
     void Update()
     {
         
-        if (!bob)
+        if (!waitStarted)
         {
-            bob = true;
+            waitStarted = true;
             StartCoroutine(Wait());
         }
     }
